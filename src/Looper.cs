@@ -40,9 +40,9 @@ public class Looper : MonoBehaviour
                 // A speedX of 0.1 shifts the texture by one full width every 10 seconds.
                 offset.x += dir * speedX * Time.deltaTime;
             }
-            else if (axis == Axis.y) //no me funciona en el eje y
+            else if (axis == Axis.y)
             {
-
+                offset.y += dir * speedX * Time.deltaTime;
             }
             mat.SetTextureOffset("_MainTex", offset);
 

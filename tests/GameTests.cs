@@ -65,14 +65,21 @@ public class GameTests : SceneTest
     }
 
     [Fact]
-    public void LooperScrollsTheTexture()
+    public void LooperScrollsTheTextureAlongItsAxis()
     {
-        var cases = new[] { (forward: true, expected: new Vector2(0.1f, 0)), (forward: false, expected: new Vector2(-0.1f, 0)) };
+        var cases = new[]
+        {
+            (axis: Looper.Axis.X, forward: true, expected: new Vector2(0.1f, 0)),
+            (axis: Looper.Axis.X, forward: false, expected: new Vector2(-0.1f, 0)),
+            (axis: Looper.Axis.y, forward: true, expected: new Vector2(0, 0.1f)),
+            (axis: Looper.Axis.y, forward: false, expected: new Vector2(0, -0.1f)),
+        };
         var materials = cases.Select(c =>
         {
             var background = new GameObject();
             var looper = background.AddComponent<Looper>();
             looper.speedX = 0.1f;
+            looper.axis = c.axis;
             looper.moveForward = c.forward;
             return background.AddComponent<Renderer>().material;
         }).ToList();
