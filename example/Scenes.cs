@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Scenes
 {
-    public const int groundLayer = 8;
+    const int groundLayer = 8;
     public static BgScaler background;
     public static MenuController menu;
     public static CameraFollow cameraFollow;
