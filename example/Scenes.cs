@@ -102,8 +102,8 @@ public static class Scenes
         var player = new GameObject("player") { tag = "Player" };
         player.AddComponent<Rigidbody2D>();
         shooter = player.AddComponent<PlayerController>();
-        shooter.moveForce = 300;
-        shooter.bulletSpeed = 500;
+        shooter.moveForce = 6;
+        shooter.bulletSpeed = 10;
         shooter.bulletObj = bullet;
 
         enemy = new GameObject("enemy").AddComponent<EnemyController>();

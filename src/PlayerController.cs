@@ -23,8 +23,8 @@ public class PlayerController : MonoBehaviour
 
 
         // Velocity is replaced every frame, so nothing carries over between frames.
-        velX = Input.GetAxis("Horizontal") * moveForce * Time.deltaTime;
-        velY = Input.GetAxis("Vertical") * moveForce * Time.deltaTime;
+        velX = Input.GetAxis("Horizontal") * moveForce;
+        velY = Input.GetAxis("Vertical") * moveForce;
         body2D.velocity = new Vector2(velX, velY);
 
 
@@ -36,7 +36,7 @@ public class PlayerController : MonoBehaviour
             Vector2 direction = mouseToWorld - playerPosition;
             direction.Normalize();
             var bulletA = Instantiate(bulletObj, transform.position, Quaternion.identity);
-            bulletA.GetComponent<Rigidbody2D>().velocity = direction * bulletSpeed * Time.deltaTime;
+            bulletA.GetComponent<Rigidbody2D>().velocity = direction * bulletSpeed;
         }
     }
 }

@@ -69,13 +69,14 @@ public class PlatformTests : SceneTest
     {
         Scenes.Load("disparos");
         PlayerController player = Scenes.shooter;
-        float step = player.moveForce * Time.deltaTime;
+        // In units a second, whatever the frame time.
+        float speed = player.moveForce;
         Input.Press(KeyCode.W);
         Input.Press(KeyCode.A);
         Engine.Frame();
         Vector2 velocity = player.GetComponent<Rigidbody2D>().velocity;
-        Assert.Equal(-step, velocity.x, 3);
-        Assert.Equal(step, velocity.y, 3);
+        Assert.Equal(-speed, velocity.x, 3);
+        Assert.Equal(speed, velocity.y, 3);
 
         player.transform.position = new Vector3(1, 1, 0);
         int count = Engine.objects.Count;
@@ -88,7 +89,7 @@ public class PlatformTests : SceneTest
         Assert.NotNull(bullet.GetComponent<BulletController>());
         Assert.Equal(player.transform.position, bullet.transform.position);
         velocity = bullet.GetComponent<Rigidbody2D>().velocity;
-        float speed = player.bulletSpeed * Time.deltaTime;
+        speed = player.bulletSpeed;
         Assert.Equal(speed / System.MathF.Sqrt(2), velocity.x, 3);
         Assert.Equal(speed / System.MathF.Sqrt(2), velocity.y, 3);
         Assert.Equal(Vector2.zero, player.bulletObj.GetComponent<Rigidbody2D>().velocity);
