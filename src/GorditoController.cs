@@ -273,7 +273,7 @@ public class GorditoController : MonoBehaviour
             {
                 //cuando toca la pared con la D
                
-                if (Input.GetKey(KeyCode.D))
+                if (Input.GetAxisRaw("Horizontal") > 0)
                 {
                     anim.SetBool("isSlidding", true);
                     body2D.gravityScale = gravity / 5;
@@ -288,7 +288,7 @@ public class GorditoController : MonoBehaviour
             //controla la animacion cuando caemos pegado a la pared de la izquierda y nos pegamos a la pared
             if (directionWall=="left")
             {
-                if (Input.GetKey(KeyCode.A))
+                if (Input.GetAxisRaw("Horizontal") < 0)
                 {
                     anim.SetBool("isSliddingL", true);
                     body2D.gravityScale = gravity / 5;
@@ -386,6 +386,7 @@ public class GorditoController : MonoBehaviour
             aniState = 10;
             // Repeated every frame while dead, freezing the hero until restartPlayer runs.
             body2D.velocity = Vector2.zero;
+            body2D.gravityScale = 0;
             rawDirection = 0;
         }
         else//si no morimos 
@@ -509,9 +510,10 @@ public class GorditoController : MonoBehaviour
             Invoke("StopFollowCamera", 3);
         }
 
-        if (col.gameObject.tag=="damage")
+        if (col.gameObject.tag=="damage" && !dead)
         {
-            // Each damage contact schedules its own restart 2 s later.
+            // A contact while alive schedules the restart 2 s later; more contacts while dead
+            // are ignored.
             dead = true;
             this.body2D.gravityScale = 0f;
             bloodParticle.SetActive(true);
