@@ -111,7 +111,7 @@ public class GorditoController : MonoBehaviour
     void Update()
     {
          //VERIFICA SI ESTA SOBRE EL PISO O NO
-        isGrounded = (Physics2D.OverlapCircle(groundCheck1.position, groundRadius, whatIsGround) || Physics2D.OverlapCircle(groundCheck2.position, groundRadius, whatIsGround)) ? true : false;
+        isGrounded = Physics2D.OverlapCircle(groundCheck1.position, groundRadius, whatIsGround) || Physics2D.OverlapCircle(groundCheck2.position, groundRadius, whatIsGround);
 
         //VERIFICA SI ESTA TOCANDO ALGUN MURO O CORNISA
         if (isGrounded == false)
