@@ -139,10 +139,10 @@ public class GorditoController : MonoBehaviour
                 touchWall = false;   
                
                 //Esta funcion la utilizo para saber a que lado derecho o izquierdo de colision con el muro
-                Vector3 transform=this.wallCheck.position;
+                Vector3 wallCheckPosition=this.wallCheck.position;
                 // Which branch runs depends on whether wallCheck lies to the right of the body.
                 // Pressing right in this branch slides at 0.3 instead of gravity / 5.
-                if (transform.x>this.transform.position.x)
+                if (wallCheckPosition.x>this.transform.position.x)
                 {
                     Debug.Log("1 " + touchWall);
                     //controlo el muro que esta del lado izquierdo al bajar rapido

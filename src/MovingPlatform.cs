@@ -92,18 +92,18 @@ public class MovingPlatform : MonoBehaviour
                 }
                 else
                 {
-                    Vector3 transform = localScale;
-                    transform.x = -localScale.x;
-                    this.transform.localScale = transform;
+                    Vector3 mirroredScale = localScale;
+                    mirroredScale.x = -localScale.x;
+                    this.transform.localScale = mirroredScale;
                 }
             }
          else
             {
                if (direction)
                 {
-                    Vector3 transform = localScale;
-                    transform.x = -localScale.x;
-                    this.transform.localScale = transform;
+                    Vector3 mirroredScale = localScale;
+                    mirroredScale.x = -localScale.x;
+                    this.transform.localScale = mirroredScale;
                 }
                 else
                 {
